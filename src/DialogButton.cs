@@ -43,8 +43,8 @@ public class DialogButton: MonoBehaviour {
 		render=(SpriteRenderer) gameObject.GetComponent<SpriteRenderer>().renderer;
 		
 	}
-	public void SetActive(bool s){
-		isActive=s;
+	public void SetActive(bool value){
+		isActive=value;
 	}
 	public bool GetActive(){
 		return isActive;

@@ -62,11 +62,11 @@ public class GameOverDialog : MonoBehaviour
     {
         // Appending an empty string turns the int into its decimal text.
         text_headshot_value.text = value + string.Empty;
+        headshots = value;
     }
 
     /// <summary>
-    /// Returns the stored field, which SetHeadshotText never updates, so it reports zero unless set
-    /// elsewhere.
+    /// Returns the count last given to SetHeadshotText.
     /// </summary>
     public int GetHeadshots()
     {

@@ -40,7 +40,7 @@ public class StoreScript: MonoBehaviour
 		table = new Hashtable();
 		
 		// add products with the purchase type Product is supplied
-		table.Add( "unlock_all", -1); 
+		table.Add( AdNetworkID_Android.PACKAGE_NAME + ".unlock_all", -1); 
 
 
 

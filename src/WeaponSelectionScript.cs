@@ -192,7 +192,11 @@ public class WeaponSelectionScript : MonoBehaviour, IGSSInAppPurchases
 		// Buy and cost stay hidden until a weapon label is tapped.
 		BuyButton.SetActive(value: false);
 		text_Cost.gameObject.SetActive(value: false);
-		GameObject.Find("RestoreButton").SetActive(value: false);
+		RestoreButton = GameObject.Find("RestoreButton");
+		RestoreButton.SetActive(value: false);
+		notEnoughCoinsDialog = GameObject.Find("NotEnoughCoinsDialog");
+		notEnoughCoinsDialog.GetComponentInChildren<DialogButton>().TouchDown_Click_Event += OkButton_OnClick;
+		notEnoughCoinsDialog.SetActive(value: false);
 	}
 
 	private void Update()
@@ -288,8 +292,6 @@ public class WeaponSelectionScript : MonoBehaviour, IGSSInAppPurchases
 
 	public void ShowInsufficientPointDialog()
 	{
-		// notEnoughCoinsDialog is never assigned on this screen, so calling this requires it to be
-		// set first.
 		notEnoughCoinsDialog.SetActive(value: true);
 		weaponsArray[index].SetActive(value: false);
 		LOCKED.SetActive(value: false);
@@ -310,8 +312,8 @@ public class WeaponSelectionScript : MonoBehaviour, IGSSInAppPurchases
 	}
 
 	/// <summary>
-	/// Buys the weapon in the current slot. With too little cash it only plays the click and leaves
-	/// the buy controls showing.
+	/// Buys the weapon in the current slot. With too little cash it shows the insufficient-cash
+	/// dialog.
 	/// </summary>
 	public void WeaponUnlockButton_OnClick(GameObject sender)
 	{
@@ -325,6 +327,7 @@ public class WeaponSelectionScript : MonoBehaviour, IGSSInAppPurchases
 		if (totalCash < priceArray[index])
 		{
 			PlayButtonSound();
+			ShowInsufficientPointDialog();
 			return;
 		}
 		totalCash -= priceArray[index];
@@ -528,7 +531,6 @@ public class WeaponSelectionScript : MonoBehaviour, IGSSInAppPurchases
 		GunPassBuyButton.SetActive(value: false);
 		obj_Buy.SetActive(value: false);
 		obj_Cost.SetActive(value: false);
-		// RestoreButton is never assigned on this screen, so this line needs it set first.
 		RestoreButton.transform.position = GunPassButton.transform.position;
 	}
 
@@ -538,14 +540,14 @@ public class WeaponSelectionScript : MonoBehaviour, IGSSInAppPurchases
 	}
 
 	/// <summary>
-	/// Rewarded-video payout of 500 cash, written straight to PlayerPrefs; the totalCash field is
-	/// not updated here.
+	/// Rewarded-video payout of 500 cash, written to PlayerPrefs and kept in the totalCash field.
 	/// </summary>
 	public void incentivizeUsers()
 	{
 		int @int = PlayerPrefs.GetInt("totalcash");
 		@int += 500;
 		PlayerPrefs.SetInt("totalcash", @int);
+		totalCash = @int;
 		sceneSwitcher.updateCash();
 	}
 
