@@ -249,8 +249,7 @@ public class WeaponSelectionScript : MonoBehaviour, IGSSInAppPurchases
 	public void BuyAllWeapons_OnClick(GameObject sender)
 	{
 		PlayButtonSound();
-		// Blocks the buy and back buttons until a purchase callback resets it; a successful
-		// purchase does not reset it here.
+		// Blocks the buy and back buttons until a purchase callback resets it.
 		GameConstants.purchasingWeapon = true;
 		PELDERIXInAppPurchases.PurchaseItem(InAppIds.UNLOCKALL, this);
 	}
@@ -262,6 +261,7 @@ public class WeaponSelectionScript : MonoBehaviour, IGSSInAppPurchases
 	public void PurchaseSuccessful(string Id)
 	{
 		Debug.Log(Id + " Successfully Purchased");
+		GameConstants.purchasingWeapon = false;
 		isUnlockAll = true;
 		for (int i = 0; i < weaponsArray.Length; i++)
 		{

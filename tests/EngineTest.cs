@@ -12,14 +12,18 @@ using Xunit;
 /// services forget the listeners of earlier tests' scenes.
 /// </summary>
 public abstract class EngineTest {
+	static object[] startValues;
+
 	protected EngineTest() {
-		Host.PrefsFile = Path.Combine(Path.GetTempPath(), "game-tests.prefs");
+		Host.PrefsFile = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId + ".prefs");
 		Host.Reset();
 		Host.SetScreen(800, 480);
-		foreach (FieldInfo f in typeof(GameConstants).GetFields(BindingFlags.Static | BindingFlags.Public)) {
-			f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+		FieldInfo[] shared = typeof(GameConstants).GetFields(BindingFlags.Static | BindingFlags.Public);
+		// Taken once, on the first run with no saved PlayerPrefs.
+		startValues = startValues ?? shared.Select(f => f.GetValue(null)).ToArray();
+		for (int i = 0; i < shared.Length; i++) {
+			shared[i].SetValue(null, startValues[i]);
 		}
-		typeof(GameConstants).TypeInitializer.Invoke(null, null);
 		Assembly services = typeof(ConsoliAds).Assembly;
 		foreach (FieldInfo f in services.GetTypes().Where(t => t.Namespace != "UnityEngine").SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))) {
 			if (typeof(Delegate).IsAssignableFrom(f.FieldType)) {
