@@ -103,7 +103,7 @@ public class DeerMovementScript : MonoBehaviour {
 					delay=5f;
 				}else{
 					deer.transform.GetChild(0).animation.Play("Surprised");
-					delay = deer.transform.GetChild(0).animation["Surprised"].time;
+					delay = deer.transform.GetChild(0).animation["Surprised"].length;
 				}
 			}
 		}
