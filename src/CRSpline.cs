@@ -29,13 +29,16 @@ public static class CRSpline
 		int num = pts.Length - 3;
 		float num2 = 0f;
 		float[] array = new float[pts.Length - 1];
-		// The lengths cover every neighbour pair, including the end points that are never passed
-		// through.
+		// The lengths cover every neighbour pair; only the spans the curve passes through count in
+		// the total.
 		for (int i = 0; i < pts.Length - 1; i++)
 		{
 			float magnitude = (pts[i + 1] - pts[i]).magnitude;
 			array[i] = magnitude;
-			num2 += magnitude;
+			if (i >= 1 && i <= num)
+			{
+				num2 += magnitude;
+			}
 		}
 		int j = 1;
 		float num3 = 0f;
