@@ -22,6 +22,7 @@ public static class Program {
 				Console.WriteLine("  opened: " + url);
 			}
 		}
+		Host.Quit();
 	}
 
 	static void Report(string step) {

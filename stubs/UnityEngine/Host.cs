@@ -68,6 +68,14 @@ namespace UnityEngine {
 			}
 		}
 
+		/// <summary>Ends the application as the engine does: OnApplicationQuit, then PlayerPrefs are written.</summary>
+		public static void Quit() {
+			foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>()) {
+				Loop.Send(b, "OnApplicationQuit");
+			}
+			PlayerPrefs.Save();
+		}
+
 		/// <summary>Where PlayerPrefs keep their file; they are read from it on first use.</summary>
 		public static string PrefsFile {
 			get { return PlayerPrefs.file; }
