@@ -42,10 +42,7 @@ namespace UnityEngine {
 
 		static void Invoke(MethodInfo m, Component c, object[] args) {
 			try {
-				object result = m.Invoke(c, args);
-				if (result is IEnumerator && c is MonoBehaviour) {
-					Start((MonoBehaviour)c, (IEnumerator)result, null);
-				}
+				m.Invoke(c, args);
 			} catch (TargetInvocationException e) {
 				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
 			}

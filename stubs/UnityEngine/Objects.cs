@@ -383,10 +383,6 @@ namespace UnityEngine {
 			coroutines.RemoveAll(c => c.name == methodName);
 		}
 
-		public void StopAllCoroutines() {
-			coroutines.Clear();
-		}
-
 		public static void print(object message) {
 			Debug.Log(message);
 		}

@@ -64,9 +64,6 @@ namespace UnityEngine {
 			set { rotation = Quaternion.LookRotation(value); }
 		}
 
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-
 		public Transform root { get { return parent == null ? this : parent.root; } }
 		public int childCount { get { return children.Count; } }
 
