@@ -50,7 +50,7 @@ public static class CRSpline
 			double num5 = num3 / num2;
 			double num6 = (num3 + array[j]) / num2;
 			num4 = ((double)t - num5) / (num6 - num5);
-			if (num4 >= 0.0 && num4 <= 1.0)
+			if (num4 >= 0.0 && num4 <= 1.0 || j == num)
 			{
 				break;
 			}

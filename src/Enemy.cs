@@ -374,9 +374,8 @@ public class Enemy : MonoBehaviour {
         int pathsize = paths.Length;
         print("path size is "+pathsize);
 		string temp = "moveDeer";
-		// When the second-to-last point is reached, the next completion calls destroyDeer instead
-		// of moving on, so the last point is never used as a target.
-		if (subPathNum == pathsize-2)
+		// The move to the last point calls destroyDeer when it completes.
+		if (subPathNum == pathsize-1)
 		{
 			temp = "destroyDeer";
 		}

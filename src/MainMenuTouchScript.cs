@@ -22,13 +22,17 @@ public class MainMenuTouchScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if (Input.touchCount > 0 && !isTouched) 
+		if (Input.touchCount > 0) 
 		{
-			//assign new finger
+			//watch the finger's movement this frame
 			touch2Watch = Input.GetTouch(0);
 			isTouched = true;
 		}
 		
+		if (isTouched && Input.touchCount == 0) 
+		{
+			isTouched = false;    //reset when fingers lifted
+		}
 		
 		if (isTouched)
 		{ 
@@ -43,11 +47,6 @@ public class MainMenuTouchScript : MonoBehaviour {
 			mainCamera.eulerAngles = new Vector3(0.643066404461286f, rotationX, rotationY);
 				
 			print("dkdkdkkdkdkdkd");
-		}
-			
-		if (isTouched && Input.touchCount == 0) 
-		{
-			isTouched = false;    //reset when fingers lifted
 		}
 	}
 	

@@ -43,6 +43,7 @@ public class CurveTests : EngineTest {
 		Vector3[] line = { Vector3.zero, Vector3.right, 2 * Vector3.right, 3 * Vector3.right, 4 * Vector3.right, 5 * Vector3.right };
 		Assert.Equal(2.5f * Vector3.right, CRSpline.InterpConstantSpeed(line, 0.5f));
 		Assert.Equal(4 * Vector3.right, CRSpline.InterpConstantSpeed(line, 1));
+		Assert.Equal(4 * Vector3.right, CRSpline.InterpConstantSpeed(line, 1.02f));
 		CRSpline.GizmoDraw(pts, 0.5f);
 		Assert.Equal(21, Host.Lines.Count);
 		Assert.Equal(pts[1], Host.Lines[0].Value);

@@ -99,11 +99,13 @@ public class EnemyRunTests : EngineTest {
 		Weapon();
 		Enemy e = Deer();
 		e.currentAnimation_ = Enemy.CurrentAnimation.WalkLoop;
-		e.SetPathPoints(new[] { new Vector3(0, 0, 5), new Vector3(0, 0, 10), new Vector3(0, 0, 99) });
+		e.SetPathPoints(new[] { new Vector3(0, 0, 5), new Vector3(0, 0, 10), new Vector3(0, 0, 20) });
 		e.moveDeer();
 		Host.Run(0.5f);
 		Assert.Equal(5f, e.transform.position.z, 3);
 		Host.Run(0.6f);
+		Assert.True(e.transform.position.z > 10f);
+		Host.Run(1f);
 		Assert.False(e);
 	}
 

@@ -64,6 +64,17 @@ public class MenuSceneryTests : EngineTest {
 		Host.Run(0.1f);
 		// Three frames turn 10 degrees each; the tilt stops at 10.
 		Assert.True(look.mainCamera.eulerAngles == new Vector3(0.643066404461286f, 30, 10));
+		// Lifted, the camera holds; a finger that lands still turns by each later frame's movement only.
+		Host.SetTouches();
+		Host.Step();
+		Host.SetTouches(new Touch());
+		Host.Step();
+		Assert.Equal(30f, look.mainCamera.eulerAngles.y, 3);
+		Host.SetTouches(new Touch { deltaPosition = new Vector2(15, 0) });
+		Host.Step();
+		Host.SetTouches(new Touch());
+		Host.Step();
+		Assert.Equal(35f, look.mainCamera.eulerAngles.y, 3);
 
 		Host.SetMouse(new Vector3(400, 240));
 		Host.SetMouseButton(true);

@@ -7,7 +7,7 @@ public class SlowMotionBulletTests : EngineTest {
 	Bullet bullet;
 
 	/// <summary>A running enemy off to the side, its model the target; the bullet fired at it in slow motion.</summary>
-	void Fire() {
+	void Fire(bool ownCollider = false) {
 		weapon = EnemyRunTests.Weapon();
 		enemy = EnemyRunTests.Deer();
 		GameObject model = enemy.transform.GetChild(0).gameObject;
@@ -20,6 +20,9 @@ public class SlowMotionBulletTests : EngineTest {
 		Make("Camera", b).AddComponent<Camera>();
 		Make("Shell", b).AddComponent<MeshRenderer>();
 		b.AddComponent<Rigidbody>().useGravity = false;
+		if (ownCollider) {
+			b.AddComponent<SphereCollider>().radius = 0.2f;
+		}
 		bullet = b.AddComponent<Bullet>();
 		Host.Step();
 		weapon.SetFireEnable(false);
@@ -40,6 +43,16 @@ public class SlowMotionBulletTests : EngineTest {
 		Assert.True(GameConstants.isFireEnabled);
 		Assert.True(EnemyRunTests.Ended(weapon, true));
 		Assert.False(bullet);
+	}
+
+	[Fact]
+	public void BulletWithItsOwnColliderFliesBeforeItHits() {
+		Fire(true);
+		Host.Run(0.2f);
+		Assert.False(enemy.isHit);
+		Assert.True(bullet.transform.position.z > 0.5f);
+		Host.Run(1.3f);
+		Assert.True(enemy.isHitInHead);
 	}
 
 	[Fact]

@@ -43,7 +43,7 @@ namespace UnityEngine {
 	public class Collider : Component {
 		public bool enabled = true;
 
-		/// <summary>Distance along the ray to where it enters the collider, or -1.</summary>
+		/// <summary>Distance along the ray to where it enters the collider, or -1 (also when the ray starts inside).</summary>
 		internal virtual float Cast(Ray ray) {
 			return -1f;
 		}
@@ -71,7 +71,7 @@ namespace UnityEngine {
 				enter = Mathf.Max(enter, Mathf.Min(a, b));
 				exit = Mathf.Min(exit, Mathf.Max(a, b));
 			}
-			return enter <= exit ? Vector3.Distance(ray.origin, transform.TransformPoint(o + d * enter)) : -1f;
+			return enter > 0f && enter <= exit ? Vector3.Distance(ray.origin, transform.TransformPoint(o + d * enter)) : -1f;
 		}
 
 		internal override Bounds bounds {
@@ -96,10 +96,10 @@ namespace UnityEngine {
 		internal override float Cast(Ray ray) {
 			Vector3 m = ray.origin - transform.TransformPoint(center);
 			float b = Vector3.Dot(m, ray.direction), c = m.sqrMagnitude - worldRadius * worldRadius;
-			if (c > 0f && b > 0f || b * b - c < 0f) {
+			if (c <= 0f || b > 0f || b * b - c < 0f) {
 				return -1f;
 			}
-			return Mathf.Max(0f, -b - Mathf.Sqrt(b * b - c));
+			return -b - Mathf.Sqrt(b * b - c);
 		}
 
 		internal override Bounds bounds {
