@@ -127,9 +127,10 @@ public class Bullet : MonoBehaviour {
 		}
 		StartCoroutine(EnableFiring());
 
-		// Pulls the camera 25 units back along its own axis and aims it at the enemy.
+		// Pulls the camera 25 units back along its own axis and aims it at the enemy, if there is one.
 		cam.transform.Translate (0, 0, -25);
-		cam.transform.LookAt(targetEnemy.transform);
+		if (targetEnemy)
+			cam.transform.LookAt(targetEnemy.transform);
 
 	}
 

@@ -166,9 +166,11 @@ public class DeerMovementScript : MonoBehaviour {
 			deer.transform.GetChild(0).gameObject.GetComponent<Animation>().enabled=false;
 			isRunnning=false;
 			canLookTo=false;
-			canAttack=false;
 
-			StartCoroutine(showBlood(0f));
+			// Only the first arrival shows the blood and fails the mission.
+			if(canAttack)
+				StartCoroutine(showBlood(0f));
+			canAttack=false;
 		}
 	}
 

@@ -133,13 +133,13 @@ public class Enemy : MonoBehaviour {
 
                 deerPos = this.transform.GetChild(0).position;
 
-                GameConstants.isSlowMotionBullet = false;
-
                 this.transform.GetChild(0).animation.Stop();
                 isBulletHit = true;
                 this.audio.Play();
                 this.transform.GetChild(0).GetComponent<GravityScript>().isDead = true;
                 StartCoroutine(runDeathAnim(0.1f));
+
+                GameConstants.isSlowMotionBullet = false;
             }
 
             // Child rigidbodies are made non-kinematic so physics takes over the body; the zero

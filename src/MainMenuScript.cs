@@ -21,6 +21,11 @@ public class MainMenuScript : MonoBehaviour
 	{
 	}
 
+	private void OnDestroy()
+	{
+		GooglePlayCenterWrapper.onSignInSucceededEvent -= new Action(this.onSignInSucceededEventListener);
+	}
+
 	private void Start()
 	{
 		// -1 is Unity's SleepTimeout.NeverSleep, which keeps the screen on while the menu is open.

@@ -36,7 +36,6 @@ public class Rateus : MonoBehaviour {
 		PlayerPrefs.SetInt("rateus", -1); //Already Rated
 		PlayerPrefs.Save();
 		
-		PlayButtonSound();
 		Application.OpenURL(ConsoliAds.Instance.RateUsURL()); //Method to redirecting to review page
 		
 		senderObj.SendMessage("EnableButtons", true);

@@ -102,8 +102,7 @@ public class WeaponSelectionScript : MonoBehaviour, IGSSInAppPurchases
 
 	private void Awake()
 	{
-		// Subscribed without a matching unsubscribe, so the handler stays registered after this
-		// object is gone.
+		// Unsubscribed in OnDestroy, so a screen that is gone takes no reward.
 		ConsoliAds.onRewardedVideoAdShownEvent += incentivizeUsers;
 		text_total_cash = GameObject.Find("text_total_cash").GetComponent<TextMesh>();
 		text_rank = GameObject.Find("text_total_rank").GetComponent<TextMesh>();
@@ -143,7 +142,7 @@ public class WeaponSelectionScript : MonoBehaviour, IGSSInAppPurchases
 				isUnlockAll = false;
 			}
 		}
-		powerBarsArray[0].SetActive(value: true);
+		powerBarsArray[index].SetActive(value: true);
 		for (int num = 0; num < weaponsLabelButtons.Length; num++)
 		{
 			weaponsLabelButtons[num].GetComponent<DialogButton>().TouchDown_Click_Event += WeaponSelectionButton_OnClick;
@@ -554,6 +553,11 @@ public class WeaponSelectionScript : MonoBehaviour, IGSSInAppPurchases
 	private void OnEnable()
 	{
 		totalCash = PlayerPrefs.GetInt("totalcash");
+	}
+
+	private void OnDestroy()
+	{
+		ConsoliAds.onRewardedVideoAdShownEvent -= incentivizeUsers;
 	}
 
 	private void OnApplicationPause(bool pause)

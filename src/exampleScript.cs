@@ -16,6 +16,11 @@ public class exampleScript : MonoBehaviour ,IGSSInAppPurchases {
 		GooglePlayCenterWrapper.onSignInSucceededEvent += signinSuccess ;
 		GooglePlayCenterWrapper.onSignInFailedEvent += signinFail ;
 	}
+	void OnDestroy () {
+		ConsoliAds.onRewardedVideoAdShownEvent -= onRewardedVideoAdShown ;
+		GooglePlayCenterWrapper.onSignInSucceededEvent -= signinSuccess ;
+		GooglePlayCenterWrapper.onSignInFailedEvent -= signinFail ;
+	}
 	void Update () {
 		
 	}

@@ -88,6 +88,23 @@ public class HerdAlertTests : EngineTest {
 		Assert.True(EnemyRunTests.Ended(weapon, false));
 	}
 
+	class Failures : MonoBehaviour {
+		internal int count;
+		void MissionFailed() { count++; }
+	}
+
+	[Fact]
+	public void TwoAttackersFailTheMissionOnce() {
+		GameObject deer = Animal("Deer"), other = Animal("Deer");
+		Build(deer, other);
+		Failures failures = weapon.gameObject.AddComponent<Failures>();
+		herd.canAttack = true;
+		herd.SendMessage("startDeerRunning");
+		Host.Run(6f);
+		Assert.False(Clips(other).enabled);
+		Assert.Equal(1, failures.count);
+	}
+
 	[Fact]
 	public void HitAnimalsStayAndAreNotWaitedFor() {
 		GameObject hit = Animal("Hit"), deer = Animal("Deer", 5);

@@ -18,6 +18,14 @@ public class RewardedVideoTests : EngineTest {
 	}
 
 	[Fact]
+	public void AReloadedMenuPaysOnce() {
+		WatchVideo(0);
+		Object.Destroy(GameObject.Find("MenuScene"));
+		WatchVideo(0);
+		Assert.Equal(500, PlayerPrefs.GetInt("totalcash"));
+	}
+
+	[Fact]
 	public void PurchaseAfterVideoKeepsIt() {
 		WatchVideo(4200);
 		MenuScene.Click("LabelDragonov");

@@ -46,6 +46,15 @@ public class SlowMotionBulletTests : EngineTest {
 	}
 
 	[Fact]
+	public void SlowMotionKillOfAStandingTargetCompletesTheGame() {
+		Fire();
+		enemy.transform.GetChild(0).animation.Stop();
+		Host.Run(1.5f);
+		Assert.True(enemy.isHitInHead);
+		Assert.True(GameConstants.gameComplete);
+	}
+
+	[Fact]
 	public void BulletWithItsOwnColliderFliesBeforeItHits() {
 		Fire(true);
 		Host.Run(0.2f);

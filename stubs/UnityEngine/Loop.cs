@@ -63,6 +63,14 @@ namespace UnityEngine {
 			}
 		}
 
+		/// <summary>Marks a component destroyed; a behaviour that woke hears OnDestroy first.</summary>
+		internal static void Destroyed(Component c) {
+			if (c is MonoBehaviour && ((MonoBehaviour)c).awoken) {
+				Send(c, "OnDestroy");
+			}
+			c.destroyed = true;
+		}
+
 		internal static void Activated(GameObject go) {
 			if (!go.live) {
 				return;

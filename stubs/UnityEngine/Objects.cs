@@ -148,7 +148,7 @@ namespace UnityEngine {
 			if (c is Behaviour && live && ((Behaviour)c).enabled) {
 				Loop.Send(c, "OnDisable");
 			}
-			c.destroyed = true;
+			Loop.Destroyed(c);
 			components.Remove(c);
 		}
 
@@ -278,7 +278,7 @@ namespace UnityEngine {
 			}
 			transform.SetParent(null, false);
 			foreach (Component c in components) {
-				c.destroyed = true;
+				Loop.Destroyed(c);
 			}
 			destroyed = true;
 			all.Remove(this);
