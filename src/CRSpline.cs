@@ -8,16 +8,16 @@ public static class CRSpline
 	/// </summary>
 	public static Vector3 Interp(Vector3[] pts, float t)
 	{
-		int num = pts.Length - 3;
+		int numSections = pts.Length - 3;
 		// With 6 points there are 3 spans; t = 0.5 gives span 1 with a local t of 0.5. The Min
 		// keeps t = 1 inside the last span.
-		int num2 = Mathf.Min(Mathf.FloorToInt(t * (float)num), num - 1);
-		float num3 = t * (float)num - (float)num2;
-		Vector3 vector = pts[num2];
-		Vector3 vector2 = pts[num2 + 1];
-		Vector3 vector3 = pts[num2 + 2];
-		Vector3 vector4 = pts[num2 + 3];
-		return 0.5f * ((-vector + 3f * vector2 - 3f * vector3 + vector4) * (num3 * num3 * num3) + (2f * vector - 5f * vector2 + 4f * vector3 - vector4) * (num3 * num3) + (0f - vector + vector3) * num3 + 2f * vector2);
+		int currPt = Mathf.Min(Mathf.FloorToInt(t * numSections), numSections - 1);
+		float u = t * numSections - currPt;
+		Vector3 a = pts[currPt];
+		Vector3 b = pts[currPt + 1];
+		Vector3 c = pts[currPt + 2];
+		Vector3 d = pts[currPt + 3];
+		return 0.5f * ((-a + 3f * b - 3f * c + d) * (u * u * u) + (2f * a - 5f * b + 4f * c - d) * (u * u) + (-a + c) * u + 2f * b);
 	}
 
 	/// <summary>
@@ -26,57 +26,57 @@ public static class CRSpline
 	/// </summary>
 	public static Vector3 InterpConstantSpeed(Vector3[] pts, float t)
 	{
-		int num = pts.Length - 3;
-		float num2 = 0f;
-		float[] array = new float[pts.Length - 1];
+		int numSections = pts.Length - 3;
+		float totalLength = 0f;
+		float[] lengths = new float[pts.Length - 1];
 		// The lengths cover every neighbour pair; only the spans the curve passes through count in
 		// the total.
 		for (int i = 0; i < pts.Length - 1; i++)
 		{
 			float magnitude = (pts[i + 1] - pts[i]).magnitude;
-			array[i] = magnitude;
-			if (i >= 1 && i <= num)
+			lengths[i] = magnitude;
+			if (i >= 1 && i <= numSections)
 			{
-				num2 += magnitude;
+				totalLength += magnitude;
 			}
 		}
 		int j = 1;
-		float num3 = 0f;
-		double num4 = 0.0;
+		float lengthBefore = 0f;
+		double u = 0.0;
 		// Stops at the first span whose length fraction contains t; when none does, j ends at the
 		// last span and the clamp below pins the local t.
 		do
 		{
-			double num5 = num3 / num2;
-			double num6 = (num3 + array[j]) / num2;
-			num4 = ((double)t - num5) / (num6 - num5);
-			if (num4 >= 0.0 && num4 <= 1.0 || j == num)
+			double spanStart = lengthBefore / totalLength;
+			double spanEnd = (lengthBefore + lengths[j]) / totalLength;
+			u = (t - spanStart) / (spanEnd - spanStart);
+			if (u >= 0.0 && u <= 1.0 || j == numSections)
 			{
 				break;
 			}
-			num3 += array[j];
+			lengthBefore += lengths[j];
 			j++;
 		}
-		while (j < num + 1);
-		num4 = Mathf.Clamp01((float)num4);
-		Vector3 vector = pts[j - 1];
-		Vector3 vector2 = pts[j];
-		Vector3 vector3 = pts[j + 1];
-		Vector3 vector4 = pts[j + 2];
-		return 0.5f * ((float)(num4 * num4 * num4) * (-vector + 3f * vector2 - 3f * vector3 + vector4) + (float)(num4 * num4) * (2f * vector - 5f * vector2 + 4f * vector3 - vector4) + (float)num4 * (-vector + vector3) + 2f * vector2);
+		while (j < numSections + 1);
+		u = Mathf.Clamp01((float)u);
+		Vector3 a = pts[j - 1];
+		Vector3 b = pts[j];
+		Vector3 c = pts[j + 1];
+		Vector3 d = pts[j + 2];
+		return 0.5f * ((float)(u * u * u) * (-a + 3f * b - 3f * c + d) + (float)(u * u) * (2f * a - 5f * b + 4f * c - d) + (float)u * (-a + c) + 2f * b);
 	}
 
 	public static Vector3 Velocity(Vector3[] pts, float t)
 	{
-		int num = pts.Length - 3;
-		int num2 = Mathf.Min(Mathf.FloorToInt(t * (float)num), num - 1);
-		float num3 = t * (float)num - (float)num2;
-		Vector3 vector = pts[num2];
-		Vector3 vector2 = pts[num2 + 1];
-		Vector3 vector3 = pts[num2 + 2];
-		Vector3 vector4 = pts[num2 + 3];
+		int numSections = pts.Length - 3;
+		int currPt = Mathf.Min(Mathf.FloorToInt(t * numSections), numSections - 1);
+		float u = t * numSections - currPt;
+		Vector3 a = pts[currPt];
+		Vector3 b = pts[currPt + 1];
+		Vector3 c = pts[currPt + 2];
+		Vector3 d = pts[currPt + 3];
 		// Derivative of Interp with respect to its local t; it is not rescaled by the span count.
-		return 1.5f * (0f - vector + 3f * vector2 - 3f * vector3 + vector4) * (num3 * num3) + (2f * vector - 5f * vector2 + 4f * vector3 - vector4) * num3 + 0.5f * vector3 - 0.5f * vector;
+		return 1.5f * (-a + 3f * b - 3f * c + d) * (u * u) + (2f * a - 5f * b + 4f * c - d) * u + 0.5f * c - 0.5f * a;
 	}
 
 	public static void GizmoDraw(Vector3[] pts, float t)
@@ -86,13 +86,13 @@ public static class CRSpline
 		Vector3 from = Interp(pts, 0f);
 		for (int i = 1; i <= 20; i++)
 		{
-			float t2 = (float)i / 20f;
-			Vector3 vector = Interp(pts, t2);
-			Gizmos.DrawLine(vector, from);
-			from = vector;
+			float t2 = i / 20f;
+			Vector3 pt = Interp(pts, t2);
+			Gizmos.DrawLine(pt, from);
+			from = pt;
 		}
 		Gizmos.color = Color.blue;
-		Vector3 vector2 = Interp(pts, t);
-		Gizmos.DrawLine(vector2, vector2 + Velocity(pts, t));
+		Vector3 pos = Interp(pts, t);
+		Gizmos.DrawLine(pos, pos + Velocity(pts, t));
 	}
 }

@@ -26,13 +26,13 @@ public static class CubicBez
 		Vector3 from = st;
 		for (int i = 1; i <= 20; i++)
 		{
-			float t2 = (float)i / 20f;
-			Vector3 vector = Interp(st, en, ctrl1, ctrl2, t2);
-			Gizmos.DrawLine(vector, from);
-			from = vector;
+			float t2 = i / 20f;
+			Vector3 pt = Interp(st, en, ctrl1, ctrl2, t2);
+			Gizmos.DrawLine(pt, from);
+			from = pt;
 		}
 		Gizmos.color = Color.blue;
-		Vector3 vector2 = Interp(st, en, ctrl1, ctrl2, t);
-		Gizmos.DrawLine(vector2, vector2 + Velocity(st, en, ctrl1, ctrl2, t));
+		Vector3 pos = Interp(st, en, ctrl1, ctrl2, t);
+		Gizmos.DrawLine(pos, pos + Velocity(st, en, ctrl1, ctrl2, t));
 	}
 }

@@ -25,13 +25,13 @@ public static class QuadBez
 		// Draws the curve as 20 straight segments, then a blue tangent at t.
 		for (int i = 1; i <= 20; i++)
 		{
-			float t2 = (float)i / 20f;
-			Vector3 vector = Interp(st, en, ctrl, t2);
-			Gizmos.DrawLine(vector, from);
-			from = vector;
+			float t2 = i / 20f;
+			Vector3 pt = Interp(st, en, ctrl, t2);
+			Gizmos.DrawLine(pt, from);
+			from = pt;
 		}
 		Gizmos.color = Color.blue;
-		Vector3 vector2 = Interp(st, en, ctrl, t);
-		Gizmos.DrawLine(vector2, vector2 + Velocity(st, en, ctrl, t));
+		Vector3 pos = Interp(st, en, ctrl, t);
+		Gizmos.DrawLine(pos, pos + Velocity(st, en, ctrl, t));
 	}
 }
