@@ -8,8 +8,7 @@ public class Utils
 	/// </summary>
 	public static float getX(float valX)
 	{
-		float num = valX / 800f * 100f;
-		return num / 100f * (float)Screen.width;
+		return valX / 800f * 100f / 100f * Screen.width;
 	}
 
 	/// <summary>
@@ -17,8 +16,7 @@ public class Utils
 	/// </summary>
 	public static float getY(float valY)
 	{
-		float num = valY / 480f * 100f;
-		return num / 100f * (float)Screen.height;
+		return valY / 480f * 100f / 100f * Screen.height;
 	}
 
 	public bool isBackKeyPressed()
@@ -28,21 +26,19 @@ public class Utils
 
 	public static float percX(float valX)
 	{
-		float num = valX / 800f * 100f;
-		return num / 100f * (float)Screen.width;
+		return valX / 800f * 100f / 100f * Screen.width;
 	}
 
 	public static float percY(float valY)
 	{
-		float num = valY / 480f * 100f;
-		return num / 100f * (float)Screen.height;
+		return valY / 480f * 100f / 100f * Screen.height;
 	}
 
 	public static Vector3 getVector3(Vector3 vect)
 	{
 		// Rescales x by the ratio of the current aspect to the 800x480 reference aspect, leaving y
 		// and z untouched.
-		vect.x = vect.x * 480f / 800f * (float)Screen.width / (float)Screen.height;
+		vect.x = vect.x * 480f / 800f * Screen.width / Screen.height;
 		return vect;
 	}
 
@@ -52,30 +48,25 @@ public class Utils
 	/// </summary>
 	public static void makeMultiresObject(Transform obj)
 	{
-		float x = obj.localScale.x;
-		float y = obj.localScale.y;
-		float x2 = x * 640f / 960f * (float)Screen.width / (float)Screen.height;
-		float num = y * 960f / 640f * (float)Screen.width / (float)Screen.height;
-		obj.localScale = new Vector3(x2, obj.localScale.y, obj.localScale.z);
-		float x3 = obj.localPosition.x * 640f / 960f * (float)Screen.width / (float)Screen.height;
-		obj.localPosition = new Vector3(x3, obj.localPosition.y, obj.localPosition.z);
+		float scaleX = obj.localScale.x * 640f / 960f * Screen.width / Screen.height;
+		obj.localScale = new Vector3(scaleX, obj.localScale.y, obj.localScale.z);
+		float posX = obj.localPosition.x * 640f / 960f * Screen.width / Screen.height;
+		obj.localPosition = new Vector3(posX, obj.localPosition.y, obj.localPosition.z);
 	}
 
 	public static float getMultiObjectX(Transform obj)
 	{
-		float x = obj.localScale.x;
-		return x * 640f / 960f * (float)Screen.width / (float)Screen.height;
+		return obj.localScale.x * 640f / 960f * Screen.width / Screen.height;
 	}
 
 	public static float getMultiObjectY(Transform obj)
 	{
-		float y = obj.localScale.y;
-		return y * 960f / 640f * (float)Screen.width / (float)Screen.height;
+		return obj.localScale.y * 960f / 640f * Screen.width / Screen.height;
 	}
 
 	public static float getMultiObjPosX(float x)
 	{
-		return x * 640f / 960f * (float)Screen.width / (float)Screen.height;
+		return x * 640f / 960f * Screen.width / Screen.height;
 	}
 
 	/// <summary>
