@@ -33,22 +33,10 @@ public class LoadingForGame : MonoBehaviour
 		hashtable.Add("time", time);
 		hashtable.Add("easetype", iTween.EaseType.easeInOutBack);
 		iTween.ScaleTo(child.gameObject, hashtable);
-		float num = 1.917323f;
+		float settledScale = 1.917323f;
 		// The delay of time / 2 = 0.3 seconds lets the grow-to-2.8 tween run before this shrink
 		// back to 1.917323 starts.
-		iTween.ScaleTo(child.gameObject, iTween.Hash(new object[]
-		{
-			"x",
-			num,
-			"y",
-			num,
-			"time",
-			time,
-			"delay",
-			time / 2f,
-			"easetype",
-			iTween.EaseType.easeInOutBack
-		}));
+		iTween.ScaleTo(child.gameObject, iTween.Hash("x", settledScale, "y", settledScale, "time", time, "delay", time / 2f, "easetype", iTween.EaseType.easeInOutBack));
 		if (this.blockNum == 2)
 		{
 			this.blockNum = 0;
@@ -59,22 +47,9 @@ public class LoadingForGame : MonoBehaviour
 		}
 		// child was fetched before blockNum advanced, so this repeats the shrink on the same
 		// block.
-		iTween.ScaleTo(child.gameObject, iTween.Hash(new object[]
-		{
-			"x",
-			num,
-			"y",
-			num,
-			"time",
-			time,
-			"delay",
-			time / 2f,
-			"easetype",
-			iTween.EaseType.easeInOutBack
-		}));
+		iTween.ScaleTo(child.gameObject, iTween.Hash("x", settledScale, "y", settledScale, "time", time, "delay", time / 2f, "easetype", iTween.EaseType.easeInOutBack));
 		yield return new WaitForSeconds(time / 2f);
 		base.StartCoroutine("animateLoadingBlocks");
-		yield break;
 	}
 
 	private int blockNum;

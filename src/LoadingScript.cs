@@ -33,22 +33,10 @@ public class LoadingScript : MonoBehaviour
 		hashtable.Add("time", time);
 		hashtable.Add("easetype", iTween.EaseType.easeInOutBack);
 		iTween.ScaleTo(child.gameObject, hashtable);
-		float num = 1.917323f;
+		float settledScale = 1.917323f;
 		// Starts 0.3 seconds in, halfway through the 0.6 second grow to 2.8, and settles the block
 		// at 1.917323.
-		iTween.ScaleTo(child.gameObject, iTween.Hash(new object[]
-		{
-			"x",
-			num,
-			"y",
-			num,
-			"time",
-			time,
-			"delay",
-			time / 2f,
-			"easetype",
-			iTween.EaseType.easeInOutBack
-		}));
+		iTween.ScaleTo(child.gameObject, iTween.Hash("x", settledScale, "y", settledScale, "time", time, "delay", time / 2f, "easetype", iTween.EaseType.easeInOutBack));
 		if (this.blockNum == 2)
 		{
 			this.blockNum = 0;
@@ -58,22 +46,9 @@ public class LoadingScript : MonoBehaviour
 			this.blockNum++;
 		}
 		// Uses the child taken before the index moved, so it targets the same block again.
-		iTween.ScaleTo(child.gameObject, iTween.Hash(new object[]
-		{
-			"x",
-			num,
-			"y",
-			num,
-			"time",
-			time,
-			"delay",
-			time / 2f,
-			"easetype",
-			iTween.EaseType.easeInOutBack
-		}));
+		iTween.ScaleTo(child.gameObject, iTween.Hash("x", settledScale, "y", settledScale, "time", time, "delay", time / 2f, "easetype", iTween.EaseType.easeInOutBack));
 		yield return new WaitForSeconds(time / 2f);
 		base.StartCoroutine("animateLoadingBlocks");
-		yield break;
 	}
 
 	private int blockNum;

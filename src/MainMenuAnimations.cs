@@ -15,7 +15,7 @@ public class MainMenuAnimations : MonoBehaviour
 	private void moveBars()
 	{
 		float time = 4f;
-		MonoBehaviour.print("moving");
+		print("moving");
 		Hashtable hashtable = new Hashtable();
 		hashtable.Add("x", 23.30661f);
 		hashtable.Add("time", time);

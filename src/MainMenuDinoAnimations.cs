@@ -12,17 +12,7 @@ public class MainMenuDinoAnimations : MonoBehaviour
 
 	private void playPteroAnim()
 	{
-		iTween.MoveTo(this.pteroprefab.gameObject, iTween.Hash(new object[]
-		{
-			"position",
-			this.pteroDest.position,
-			"time",
-			14,
-			"oncomplete",
-			"enableMov",
-			"oncompletetarget",
-			base.gameObject
-		}));
+		iTween.MoveTo(this.pteroprefab.gameObject, iTween.Hash("position", this.pteroDest.position, "time", 14, "oncomplete", "enableMov", "oncompletetarget", base.gameObject));
 	}
 
 	/// <summary>
