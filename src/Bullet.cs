@@ -105,8 +105,8 @@ public class Bullet : MonoBehaviour {
 			e.HitMe();
 				
 			// Integer Random.Range excludes 3, so clip 1 or 2 plays.
-			AudioClip explosion2 = (AudioClip)Resources.Load ("Sound/EnemyDeathSound"+Random.Range(1,3), typeof(AudioClip));
-			audio.PlayOneShot(explosion2);
+			AudioClip deathSound = (AudioClip)Resources.Load ("Sound/EnemyDeathSound"+Random.Range(1,3), typeof(AudioClip));
+			audio.PlayOneShot(deathSound);
 
 			GameObject hitEffect= (GameObject)Instantiate( Resources.Load("Models/BulletImpacts/Resources/effects/impactBlood"),targetEnemy.transform.position,Quaternion.identity);
 			hitEffect.transform.GetChild(0).GetComponent<ParticleSystem>().playbackSpeed=0.4f;

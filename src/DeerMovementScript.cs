@@ -213,17 +213,17 @@ public class DeerMovementScript : MonoBehaviour {
 		// Each arrival adds one. The mission fails once arrivals equal the animals not yet hit,
 		// counted at that moment.
 		fleedDeersNum++;
-		int num=0;
+		int unhitDeersNum=0;
 		for(int i=0;i< deers.Length;i++)
 		{
 			GameObject deer=deers[i];
 			if(deer.tag!="Hitted")
 			{
-				num++;
+				unhitDeersNum++;
 			}
 		}
-		print(fleedDeersNum+" fleed  j = "+num);
-		if(fleedDeersNum==num )
+		print(fleedDeersNum+" fleed  j = "+unhitDeersNum);
+		if(fleedDeersNum==unhitDeersNum )
 		{
 				gameOver();
 		}

@@ -225,7 +225,7 @@ public class Enemy : MonoBehaviour {
     IEnumerator donWithAnim(float delay)
     {
         yield return new WaitForSeconds(delay);
-        DestroyObject(((Animation)this.transform.GetChild(0).GetComponent<Animation>()));
+        DestroyObject(this.transform.GetChild(0).GetComponent<Animation>());
     }
 
     public void DeerAnimationEvent(int animIndex)

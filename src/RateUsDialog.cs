@@ -25,7 +25,7 @@ public class RateUsDialog  {
 		
 		// The dialog is centred using its scaled texture size.
 		rect = new Rect((Screen.width/2 - Utils.getX (dialog.width)/2), (Screen.height/2 - Utils.getY (dialog.height)/2),
-				(float)Utils.getX (dialog.width),(float)Utils.getY(dialog.height));
+				Utils.getX (dialog.width),Utils.getY(dialog.height));
 		
 	}
 	

@@ -143,9 +143,9 @@ public class WeaponSelectionScript : MonoBehaviour, IGSSInAppPurchases
 			}
 		}
 		powerBarsArray[index].SetActive(value: true);
-		for (int num = 0; num < weaponsLabelButtons.Length; num++)
+		for (int i = 0; i < weaponsLabelButtons.Length; i++)
 		{
-			weaponsLabelButtons[num].GetComponent<DialogButton>().TouchDown_Click_Event += WeaponSelectionButton_OnClick;
+			weaponsLabelButtons[i].GetComponent<DialogButton>().TouchDown_Click_Event += WeaponSelectionButton_OnClick;
 		}
 		weaponsArray[index].SetActive(value: true);
 		limit = weaponsArray.Length;
@@ -228,7 +228,7 @@ public class WeaponSelectionScript : MonoBehaviour, IGSSInAppPurchases
 
 	public void GunPassButton_OnClickListener(GameObject sender)
 	{
-		if ((bool)GunPassBuyButton)
+		if (GunPassBuyButton)
 		{
 			GunPassBuyButton.SetActive(value: true);
 		}
@@ -268,7 +268,7 @@ public class WeaponSelectionScript : MonoBehaviour, IGSSInAppPurchases
 		}
 		PlayerPrefs.SetInt("unlock_all", 1);
 		PlayerPrefs.Save();
-		if ((bool)LOCKED)
+		if (LOCKED)
 		{
 			LOCKED.SetActive(value: false);
 		}
@@ -344,15 +344,15 @@ public class WeaponSelectionScript : MonoBehaviour, IGSSInAppPurchases
 		// Keeps the shared cash value in step with what was just saved.
 		GameConstants.totalCash = PlayerPrefs.GetInt("totalcash", 0);
 		text_total_cash.text = totalCash.ToString("n0");
-		bool flag = true;
+		bool allOwned = true;
 		for (int i = 0; i < weaponsArray.Length; i++)
 		{
 			if (PlayerPrefs.GetInt("weapon" + i) == 0)
 			{
-				flag = false;
+				allOwned = false;
 			}
 		}
-		if (flag)
+		if (allOwned)
 		{
 			GunPassButton.SetActive(value: false);
 		}
@@ -391,7 +391,7 @@ public class WeaponSelectionScript : MonoBehaviour, IGSSInAppPurchases
 	{
 		BuyButton.SetActive(value: true);
 		obj_Cost.SetActive(value: true);
-		if ((bool)GunPassBuyButton)
+		if (GunPassBuyButton)
 		{
 			GunPassBuyButton.SetActive(value: false);
 		}
@@ -497,7 +497,7 @@ public class WeaponSelectionScript : MonoBehaviour, IGSSInAppPurchases
 
 	public void checkedLockedStatus()
 	{
-		if ((bool)LOCKED)
+		if (LOCKED)
 		{
 			LOCKED.SetActive(value: false);
 			// A missing key counts as locked.
@@ -543,10 +543,10 @@ public class WeaponSelectionScript : MonoBehaviour, IGSSInAppPurchases
 	/// </summary>
 	public void incentivizeUsers()
 	{
-		int @int = PlayerPrefs.GetInt("totalcash");
-		@int += 500;
-		PlayerPrefs.SetInt("totalcash", @int);
-		totalCash = @int;
+		int cash = PlayerPrefs.GetInt("totalcash");
+		cash += 500;
+		PlayerPrefs.SetInt("totalcash", cash);
+		totalCash = cash;
 		sceneSwitcher.updateCash();
 	}
 
