@@ -28,8 +28,8 @@ public class MainMenuScript : MonoBehaviour
 
 	private void Start()
 	{
-		// -1 is Unity's SleepTimeout.NeverSleep, which keeps the screen on while the menu is open.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen on while the menu is open.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		GameConstants.isAttacked = false;
 		// On a first run the weapon name is empty, so Rifle becomes both the stored and the
 		// in-memory weapon.
@@ -57,7 +57,7 @@ public class MainMenuScript : MonoBehaviour
 		GameObject.Find("PrivacyButton").GetComponent<DialogButton>().TouchDown_Click_Event += new Action<GameObject>(this.PrivacyPolicyButtonClicked);
 		GooglePlayCenterWrapper.onSignInSucceededEvent += new Action(this.onSignInSucceededEventListener);
 		this.lockedMissionDialog = GameObject.Find("LockedMissionDialog");
-		this.sound_buttonClick = (Resources.Load("Sound/Button Click2", typeof(AudioClip)) as AudioClip);
+		this.sound_buttonClick = Resources.Load("Sound/Button Click2", typeof(AudioClip)) as AudioClip;
 		this.audio_button = base.transform.gameObject.AddComponent<AudioSource>();
 		this.audio_button.clip = this.sound_buttonClick;
 		this.audio_button.playOnAwake = false;
@@ -140,11 +140,10 @@ public class MainMenuScript : MonoBehaviour
 			this.lockedMissionDialog.SetActive(true);
 			// Every object tagged "Button" turns off while the locked dialog is open. The OK
 			// handler turns them back on.
-			GameObject[] array = GameObject.FindGameObjectsWithTag("Button");
-			int num = array.Length;
-			for (int i = 0; i < num; i++)
+			GameObject[] buttons = GameObject.FindGameObjectsWithTag("Button");
+			for (int i = 0; i < buttons.Length; i++)
 			{
-				array[i].gameObject.GetComponent<DialogButton>().SetActive(false);
+				buttons[i].gameObject.GetComponent<DialogButton>().SetActive(false);
 			}
 		}
 	}
@@ -152,12 +151,11 @@ public class MainMenuScript : MonoBehaviour
 	public void lockedMissionOkButton_OnClickListener(GameObject sender)
 	{
 		this.PlayButtonSound();
-		GameObject[] array = GameObject.FindGameObjectsWithTag("Button");
-		int num = array.Length;
+		GameObject[] buttons = GameObject.FindGameObjectsWithTag("Button");
 		this.lockedMissionDialog.SetActive(false);
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < buttons.Length; i++)
 		{
-			array[i].gameObject.GetComponent<DialogButton>().SetActive(true);
+			buttons[i].gameObject.GetComponent<DialogButton>().SetActive(true);
 		}
 	}
 

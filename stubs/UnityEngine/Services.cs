@@ -27,6 +27,10 @@ namespace UnityEngine {
 		public static int sleepTimeout;
 	}
 
+	public static class SleepTimeout {
+		public const int NeverSleep = -1;
+	}
+
 	public struct Touch {
 		public int fingerId;
 		public Vector2 position;
